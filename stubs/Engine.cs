@@ -126,7 +126,6 @@ namespace UnityEngine
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
         public Transform GetChild(int index) => children[index];
         public int GetChildCount() => children.Count;
-        public int childCount => children.Count;
     }
 
     public class RectTransform : Transform
@@ -138,7 +137,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime = 1f / 60;
-        public static float time => (float)Host.now;
     }
 
     /// <summary>What the engine does for the host program: scenes, assets and frames.</summary>
