@@ -60,7 +60,8 @@ public static class Game
         menu.ShopIntro = Make("ShopIntro");
         menu.ShopIntro.transform.localScale = new Vector3(0, 0, 0);
         Add<Version>("Version").VersionText = Label("VersionText");
-        var buttons = Sound(Add<BtnController>("BtnController"), null);
+        var buttons = Add<BtnController>("BtnController");
+        buttons.gameObject.AddComponent<AudioSource>();
         buttons.spawnBallPrefeb = SpawnBallPrefab.transform;
         buttons.btnClip = Art<AudioClip>("Click");
         buttons.HowToPlayPanel = Panel("HowToPlayPanel");
@@ -203,7 +204,7 @@ public static class Game
 
     static T Sound<T>(T script, string clip) where T : Component
     {
-        script.gameObject.AddComponent<AudioSource>().clip = clip == null ? null : Art<AudioClip>(clip);
+        script.gameObject.AddComponent<AudioSource>().clip = Art<AudioClip>(clip);
         return script;
     }
 
