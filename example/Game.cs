@@ -2,6 +2,7 @@
 // the scripts, and the commands that play them. The screen is 540 x 960 pixels.
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -252,9 +253,13 @@ public static class Game
 
     static void Press(GameObject button, string method)
     {
-        var script = button.components.OfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().GetMethod(method, Type.EmptyTypes) != null)
-            ?? throw new ArgumentException(button.name + " has no script with a public method " + method);
-        script.GetType().GetMethod(method, Type.EmptyTypes).Invoke(script, null);
+        foreach (MonoBehaviour script in button.components.OfType<MonoBehaviour>())
+            if (script.GetType().GetMethod(method, Type.EmptyTypes) is MethodInfo call)
+            {
+                call.Invoke(script, null);
+                return;
+            }
+        throw new ArgumentException(button.name + " has no script with a public method " + method);
     }
 
     /// <summary>OnTriggerEnter2D to both where either collider is a trigger, else OnCollisionEnter2D to both.</summary>

@@ -23,8 +23,9 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId, ShowOptions options)
         {
-            Console.Error.WriteLine($"[ads] shows {placementId}" + (IsReady(placementId) ? ", watched to the end" : ": not ready"));
-            options.resultCallback?.Invoke(IsReady(placementId) ? ShowResult.Finished : ShowResult.Failed);
+            bool ready = IsReady(placementId);
+            Console.Error.WriteLine($"[ads] shows {placementId}" + (ready ? ", watched to the end" : ": not ready"));
+            options.resultCallback?.Invoke(ready ? ShowResult.Finished : ShowResult.Failed);
         }
     }
 }
