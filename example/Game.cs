@@ -30,7 +30,7 @@ public static class Game
         MainBallPrefab.GetComponent<BallTrigger>().destroyParticle = new GameObject("DestroyParticle");
         MainBallPrefab.GetComponent<SpriteRenderer>().sprite = Art<Sprite>("WhiteBall");
         SpawnBallPrefab = new GameObject("SpawnBall", typeof(SpawnBall), typeof(Rigidbody2D), typeof(Collider2D), typeof(SpriteRenderer)) { tag = "SpawnBall" };
-        SpawnBallPrefab.GetComponent<SpawnBall>().Speed = 600;
+        SpawnBallPrefab.GetComponent<SpawnBall>().Speed = 10;
         SpawnBallPrefab.GetComponent<SpriteRenderer>().sprite = Art<Sprite>("BlackBall");
         GoldPrefab = Pickup<GoldSpawn>("Gold");
         GoldSpawn gold = GoldPrefab.GetComponent<GoldSpawn>();

@@ -18,9 +18,7 @@ public class SpawnBall : MonoBehaviour
         // Instantiate and before the first frame.
         targetV3 = (target - basePos.position).normalized;
         rigid = GetComponent<Rigidbody2D>();
-        // The launch speed is scaled by the frame time of the first frame, so it varies with the
-        // frame rate.
-        rigid.velocity = targetV3 * Speed * Time.deltaTime;
+        rigid.velocity = targetV3 * Speed;
     }
 
     public void setTarget(Vector3 target)

@@ -5,13 +5,14 @@ public class TimeZoneEffect : MonoBehaviour
     float speedDownTime = 1.8f;
 
     /// <summary>
-    /// Static and shared, so when one effect ends it clears the flag even if another is still
-    /// running.
+    /// Static and shared: it stays set until the last running effect ends.
     /// </summary>
     public static bool speedDown;
+    static int running;
     // Start is called before the first frame update
     void Start()
     {
+        running++;
         speedDown = true;
         Destroy(gameObject, speedDownTime);
     }
@@ -25,6 +26,6 @@ public class TimeZoneEffect : MonoBehaviour
 
     private void OnDestroy()
     {
-        speedDown = false;
+        speedDown = --running > 0;
     }
 }

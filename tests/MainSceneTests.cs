@@ -48,6 +48,13 @@ public class RoundTests : Play
         Run("frames 190");
         Assert.Equal(0, Count("SpawnBall(Clone)"));
         Assert.Equal("10", TextOf("SpawnCountText"));
+        Time.deltaTime = 1f / 30;
+        try
+        {
+            Run("tap 270 200", "frames 1");
+            Assert.Equal(10, Find("SpawnBall(Clone)").GetComponent<Rigidbody2D>().velocity.y, 3);
+        }
+        finally { Time.deltaTime = 1f / 60; }
     }
 
     [Fact]
