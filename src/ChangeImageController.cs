@@ -79,11 +79,11 @@ public class ChangeImageController : MonoBehaviour
                 if(PlayerPrefs.GetInt(ChoosePlayerPrefName)==0)
                 {
                     ChooseBtn.SetActive(true);
-                    ChooseBtn.transform.Find("ChooseBtn").GetComponent<Image>().color=Color.gray;;
+                    ChooseBtn.transform.Find("ChooseBtn").GetComponent<Image>().color=Color.gray;
                 }else
                 {
                     ChooseBtn.SetActive(true);
-                     ChooseBtn.transform.Find("ChooseBtn").GetComponent<Image>().color=new Color(0.6f,0.8f,0.34f);;
+                     ChooseBtn.transform.Find("ChooseBtn").GetComponent<Image>().color=new Color(0.6f,0.8f,0.34f);
                 }
                 
             }
@@ -149,7 +149,7 @@ public class ChangeImageController : MonoBehaviour
             SpawnBall.GetComponent<SpriteRenderer>().sprite = sprite;
         }
         PlayerPrefs.SetInt(ChoosePlayerPrefName,1);
-        ChooseBtn.transform.Find("ChooseBtn").GetComponent<Image>().color=new Color(0.6f,0.8f,0.34f);;
+        ChooseBtn.transform.Find("ChooseBtn").GetComponent<Image>().color=new Color(0.6f,0.8f,0.34f);
         // Must run after this toggle is on, since every sibling that is off gets its "Choose" key
         // cleared.
         SetToggleChildNotChoose();

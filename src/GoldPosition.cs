@@ -25,6 +25,6 @@ public class GoldPosition : MonoBehaviour
         goldTextlength = GoldText.text.Length;
         // Example: width 140 and 3 characters gives 20*1.5 = 30, plus half the icon width, as the
         // left offset.
-        transform.localPosition = new Vector3 (-((singleWordLength*(goldTextlength/2f)+halfGoldImageWidth)),transform.localPosition.y,transform.localPosition.z);
+        transform.localPosition = new Vector3 (-(singleWordLength*(goldTextlength/2f)+halfGoldImageWidth),transform.localPosition.y,transform.localPosition.z);
     }
 }

@@ -9,8 +9,8 @@ public class PanelSpread : MonoBehaviour
    public bool ifSpread;//记录按钮是否被按
      private void Update() {
 
-        if(transform.name.ToString()=="GameOverPanel" )
-        {GameOverSpread(); } else if(transform.name.ToString()=="EndNewPanel" )
+        if(transform.name=="GameOverPanel" )
+        {GameOverSpread(); } else if(transform.name=="EndNewPanel" )
         {EndNewSpread();}else
       { if(ifSpread)
       {   

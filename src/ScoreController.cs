@@ -71,7 +71,7 @@ public class ScoreController : MonoBehaviour
         timer +=Time.deltaTime;
         timeScore=System.Math.Round(timer,2);
         TimeText.text = timeScore.ToString();
-        CountText.text = Count.ToString()+"";
+        CountText.text = Count.ToString();
     }
 
     void BestScore()
