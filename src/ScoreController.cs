@@ -80,13 +80,13 @@ public class ScoreController : MonoBehaviour
         {
             // Score is time times hits; 12.34 seconds with 5 hits rounds to 62.
             Score =(int)System.Math.Round(timeScore*Count);
-            int BestScore;
+            int bestScore;
             // Any mode other than 1, including an unset 0, uses the small-ball best score.
-            if(BtnController.mode==1) {BestScore= PlayerPrefs.GetInt("BestScoreInBig");}
+            if(BtnController.mode==1) {bestScore= PlayerPrefs.GetInt("BestScoreInBig");}
                 else{
-                    BestScore= PlayerPrefs.GetInt("BestScoreInSmall");
+                    bestScore= PlayerPrefs.GetInt("BestScoreInSmall");
                 }
-            if(Score>BestScore)
+            if(Score>bestScore)
             {
                 
                 Star.SetActive(true);
@@ -103,7 +103,7 @@ public class ScoreController : MonoBehaviour
             else
             {
                 ScoreText.text="<color=#FFFFFFFF>"+Score+"</color>"+"<size=25><color=#FFD00CFF>+"+addGoldTime*GoldSpawn.moneyGold+"</color></size>";
-                BestScoreText.text =  "<color=#FFFFFFFF>"+BestScore.ToString()+"</color>";
+                BestScoreText.text =  "<color=#FFFFFFFF>"+bestScore.ToString()+"</color>";
             }  
             // Lets the score and best score be written only once per round.
             bestScoreCount = false;
